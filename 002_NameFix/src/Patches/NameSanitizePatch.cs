@@ -1,0 +1,47 @@
+using GameNetcodeStuff;
+using HarmonyLib;
+
+namespace NameFix.Patches
+{
+    [HarmonyPatch]
+    internal static class NameSanitizePatch
+    {
+        /// <summary>
+        /// Returning false skips the game's own method, and __result becomes the value the caller
+        /// receives.
+        /// </summary>
+        [HarmonyPrefix]
+        [HarmonyPatch(typeof(PlayerControllerB), nameof(PlayerControllerB.NoPunctuation))]
+        public static bool Prefix1(
+			ref string __result,
+			string input)
+		{
+			__result = NameFix.NoPunctuation(input);
+			return false;
+		}
+
+        /// <summary>
+        /// This is the same replacement as above, so names come out identical whichever of the
+        /// three types cleans them.
+        /// </summary>
+        [HarmonyPrefix]
+        [HarmonyPatch(typeof(GameNetworkManager), nameof(GameNetworkManager.NoPunctuation))]
+        public static bool Prefix2(
+            ref string __result,
+            string input)
+        {
+            __result = NameFix.NoPunctuation(input);
+            return false;
+        }
+
+        [HarmonyPrefix]
+        [HarmonyPatch(typeof(StartOfRound), nameof(StartOfRound.NoPunctuation))]
+        public static bool Prefix3(
+			ref string __result,
+			string input)
+		{
+			__result = NameFix.NoPunctuation(input);
+			return false;
+		}
+	}
+}
