@@ -38,12 +38,12 @@ namespace AdrenalineBoost
             StaminaRegenFearFactor = base.Config.Bind("General", StaminaRegenFearFactorKey, 1f, new ConfigDescription("Multiplier for your stamina regen speed when scared.", new AcceptableValueRange<float>(0.1f, 5f)));
             // Only the first instance is recorded; a later one leaves the earlier reference in
             // place.
-            if ((Object)(object)Instance == (Object)null)
+            if (Instance == null)
             {
                 Instance = this;
             }
             mls = BepInEx.Logging.Logger.CreateLogSource("SyriTro.AdrenalineBoost");
-            mls.LogInfo((object)"Adrenaline boost is awake and needs coffee.");
+            mls.LogInfo("Adrenaline boost is awake and needs coffee.");
             // Only this patch class is applied, not every patch in the assembly.
             harmony.PatchAll(typeof(AdrenalineBoost.Patches.PlayerControllerBPatch));
         }
