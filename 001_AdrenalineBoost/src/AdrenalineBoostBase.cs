@@ -16,7 +16,7 @@ namespace AdrenalineBoost
 
         private const string modVersion = "1.0.0.0";
 
-        private readonly Harmony harmony = new Harmony("SyriTro.AdrenalineBoost");
+        private readonly Harmony harmony = new Harmony(modGUID);
 
         private static AdrenalineBoostBase Instance;
 
@@ -42,7 +42,7 @@ namespace AdrenalineBoost
             {
                 Instance = this;
             }
-            mls = BepInEx.Logging.Logger.CreateLogSource("SyriTro.AdrenalineBoost");
+            mls = BepInEx.Logging.Logger.CreateLogSource(modGUID);
             mls.LogInfo("Adrenaline boost is awake and needs coffee.");
             // Only this patch class is applied, not every patch in the assembly.
             harmony.PatchAll(typeof(AdrenalineBoost.Patches.PlayerControllerBPatch));
