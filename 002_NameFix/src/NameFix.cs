@@ -17,17 +17,17 @@ namespace NameFix {
         internal const string Version = "1.0.1";
 
 		public void Awake() {
-			var h = new Harmony(ID);
+			var harmony = new Harmony(ID);
 			Logger.LogInfo("Applying Harmony patches");
-			h.PatchAll(Assembly.GetExecutingAssembly());
-			var c = 0;
+			harmony.PatchAll(Assembly.GetExecutingAssembly());
+			var count = 0;
 			// This lists every method this instance patched, so the count matches the prefixes
 			// that actually applied.
-			foreach (var method in h.GetPatchedMethods()) {
+			foreach (var method in harmony.GetPatchedMethods()) {
 				Logger.LogInfo("Patched " + method.DeclaringType.Name + "." + method.Name);
-				c++;
+				count++;
 			}
-			Logger.LogInfo(c + " patches applied");
+			Logger.LogInfo(count + " patches applied");
         }
 
 		public static string NoPunctuation(string input)
