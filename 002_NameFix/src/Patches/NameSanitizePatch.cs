@@ -12,7 +12,7 @@ namespace NameFix.Patches
         /// </summary>
         [HarmonyPrefix]
         [HarmonyPatch(typeof(PlayerControllerB), nameof(PlayerControllerB.NoPunctuation))]
-        public static bool Prefix1(
+        public static bool PlayerControllerBPrefix(
 			ref string __result,
 			string input)
 		{
@@ -26,7 +26,7 @@ namespace NameFix.Patches
         /// </summary>
         [HarmonyPrefix]
         [HarmonyPatch(typeof(GameNetworkManager), nameof(GameNetworkManager.NoPunctuation))]
-        public static bool Prefix2(
+        public static bool GameNetworkManagerPrefix(
             ref string __result,
             string input)
         {
@@ -36,7 +36,7 @@ namespace NameFix.Patches
 
         [HarmonyPrefix]
         [HarmonyPatch(typeof(StartOfRound), nameof(StartOfRound.NoPunctuation))]
-        public static bool Prefix3(
+        public static bool StartOfRoundPrefix(
 			ref string __result,
 			string input)
 		{
