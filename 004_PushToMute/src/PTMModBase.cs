@@ -40,7 +40,7 @@ namespace PushToMute
             // be applied.
             harmony.PatchAll(typeof(UpdatePatch));
             harmony.PatchAll(typeof(InGamePlayerSettingsPatch));
-            mls.LogInfo($"Push To Mute successfully loaded!");
+            mls.LogInfo("Push To Mute successfully loaded!");
         }
     }
 }
